@@ -1,0 +1,11 @@
+// Stands in for Android's Android.Util.LogPriority, at Android's numbers.
+namespace Android.Util;
+
+public enum LogPriority
+{
+    Verbose = 2,
+    Debug = 3,
+    Info = 4,
+    Warn = 5,
+    Error = 6,
+}
