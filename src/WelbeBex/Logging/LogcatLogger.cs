@@ -1,6 +1,5 @@
 using System;
 using Android.Util;
-using JetBrains.Annotations;
 using Microsoft.Extensions.Logging;
 
 namespace WelbeBex.Logging;

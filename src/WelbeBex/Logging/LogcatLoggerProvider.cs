@@ -1,6 +1,4 @@
 using System.Collections.Concurrent;
-using Android.Runtime;
-using Android.Util;
 using JetBrains.Annotations;
 using Microsoft.Extensions.Logging;
 
